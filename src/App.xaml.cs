@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Lift_Simulator
+{
+    public partial class App : Application
+    {
+    }
+}
