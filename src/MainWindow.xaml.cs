@@ -65,6 +65,24 @@ namespace Lift_Simulator
                 Lift1List.Sort();
                 Lift1List.Reverse();
             }
+            if (Lift2Direction > 0)
+            {
+                Lift2List.Sort();
+            }
+            else if (Lift2Direction < 0)
+            {
+                Lift2List.Sort();
+                Lift2List.Reverse();
+            }
+            if (Lift3Direction > 0)
+            {
+                Lift3List.Sort();
+            }
+            else if (Lift3Direction < 0)
+            {
+                Lift3List.Sort();
+                Lift3List.Reverse();
+            }
             LiftLoop();
         }
 
@@ -129,6 +147,14 @@ namespace Lift_Simulator
         {
             Lift2Moving = false;
             Lift2Door();
+            if (Lift2Floor == 1)
+            {
+                Lift2Direction = 1;
+            }
+            else if (Lift2Floor == 4)
+            {
+                Lift2Direction = -1;
+            }
             if (Lift2List.Count == 0)
             {
                 Lift2Direction = 0;
@@ -139,6 +165,14 @@ namespace Lift_Simulator
         {
             Lift3Moving = false;
             Lift3Door();
+            if (Lift3Floor == 1)
+            {
+                Lift3Direction = 1;
+            }
+            else if (Lift3Floor == 4)
+            {
+                Lift3Direction = -1;
+            }
             if (Lift3List.Count == 0)
             {
                 Lift3Direction = 0;
@@ -162,7 +196,7 @@ namespace Lift_Simulator
 
         public void LiftCall(int Floor, int Direction)
         {
-            if (Lift1Floor == Floor || Lift2Floor == Floor || Lift3Floor == Floor)
+            if ((Lift1Floor == Floor && Lift1Accepts(Direction)) || (Lift2Floor == Floor && Lift2Accepts(Direction)) || (Lift3Floor == Floor && Lift3Accepts(Direction)))
             {
                 // A lift already waiting at the floor just opens its doors.
                 if (Lift1Floor == Floor && Lift1Accepts(Direction))
@@ -390,7 +424,7 @@ namespace Lift_Simulator
 
         private void Floor4CallDown_Click(object sender, RoutedEventArgs e)
         {
-            LiftCall(4, 1);
+            LiftCall(4, -1);
         }
 
         private void MainWindow_KeyDown(object sender, KeyEventArgs e)
@@ -414,7 +448,7 @@ namespace Lift_Simulator
                 case Key.Y: LiftCall(2, 1); break;
                 case Key.U: LiftCall(3, -1); break;
                 case Key.I: LiftCall(3, 1); break;
-                case Key.O: LiftCall(4, 1); break;
+                case Key.O: LiftCall(4, -1); break;
             }
         }
     }
